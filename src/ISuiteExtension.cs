@@ -6,7 +6,7 @@ namespace ObteTor
     /// <summary>
     /// This interface is used by the product installer to access installer properties.
     /// </summary>
-    [Guid("BAFAEAED-08C6-4679-B94E-487A4D89DE63")]
+    [ComImport, Guid("BAFAEAED-08C6-4679-B94E-487A4D89DE63")]
     [TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDispatchable)]
     public interface ISuiteExtension
     {
