@@ -49,7 +49,10 @@ namespace ObteTor
                     "and will now perform an upgrade.";
 
                 // Form object definition .TopMost = true notation is to avoid this dialog being hidden behind the MSI Progress Bar
-                MessageBox.Show(new Form() { TopMost = true }, szMessage, "JMP Upgrade", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                using (Form owner = new Form() { TopMost = true })
+                {
+                    MessageBox.Show(owner, szMessage, "JMP Upgrade", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                }
             }
             catch (ContextMarshalException)
             {
@@ -79,7 +82,10 @@ namespace ObteTor
                     "please take backup of \".encryption.key\" file from the path, {0} , and then press OK.", jmpLocalDataPath);
 
                 // Form object definition .TopMost = true notation is to avoid this dialog being hidden behind the MSI Progress Bar
-                MessageBox.Show(new Form() {TopMost = true}, szMessage, "JMP Uninstall", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                using (Form owner = new Form() {TopMost = true})
+                {
+                    MessageBox.Show(owner, szMessage, "JMP Uninstall", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                }
             }
             catch (ContextMarshalException)
             {
