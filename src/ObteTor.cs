@@ -43,7 +43,7 @@ namespace ObteTor
             {
                 // This checks the handle before any dialog appears, so a bad handle fails the
                 // action without showing a message.
-                ISuiteExtension ext = GetExtensionFromDispatch(pDispatch);
+                GetExtensionFromDispatch(pDispatch);
 
                 String szMessage = "The installer has detected an older version of ObteTor on this system " + 
                     "and will now perform an upgrade.";
@@ -71,7 +71,7 @@ namespace ObteTor
         {
             try
             {
-                ISuiteExtension ext = GetExtensionFromDispatch(pDispatch);
+                GetExtensionFromDispatch(pDispatch);
 
                 // This points at the Local AppData of the account whose profile sits under
                 // System32\config\systemprofile, where the key file is kept.
